@@ -1,5 +1,5 @@
 using UnityEngine;
-public class Melvonia{
+namespace Melvonia{
     //A script that you put on something so that when that thing triggers this object it can call a function on what triggered it. 
     public interface ICallOnCollide
     {
