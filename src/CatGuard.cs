@@ -325,8 +325,7 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
             {
                 mWait -= dt;
 
-                // An exact zero leaves mWait at 0, so the guard stays shocked for good.
-                if (mWait < 0)
+                if (mWait <= 0)
                 {
                     guard.ChangeState(guard.runState);
                 }

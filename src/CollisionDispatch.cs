@@ -2,7 +2,8 @@ using UnityEngine;
 using Melvonia;
 
 /// <summary>
-/// Forwards nothing to target. Any trigger entry tagged Player loads the Lose scene.
+/// Forwards trigger entry and exit to target's ICallOnCollide. Any trigger entry tagged Player loads
+/// the Lose scene.
 /// </summary>
 public class CollisionDispatch : MonoBehaviour
 {
@@ -24,6 +25,7 @@ public class CollisionDispatch : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
+        targetForCall.RecieveOnTriggerEnter(col);
         if (col.transform.tag == "Player")
         {
             Application.LoadLevel("Lose");
@@ -32,5 +34,6 @@ public class CollisionDispatch : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
+        targetForCall.RecieveOnTriggerExit(col);
     }
 }

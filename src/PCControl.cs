@@ -26,5 +26,8 @@ public class PCControl : MonoBehaviour {
 		if (Input.GetKeyDown(KeyCode.G)){
 			GetComponent<PlayerControl>().clickGrab = true;
 		}
+		if (Input.GetKeyDown(KeyCode.P)){
+			GetComponent<PlayerControl>().clickPush = true;
+		}
 	}
 }

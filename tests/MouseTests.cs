@@ -33,4 +33,18 @@ public class MouseTests : EngineTest
         Assert.Equal(2, PlayerPrefs.GetInt("level"));
         Assert.Equal("Win", Application.loadedLevelName);
     }
+
+    [Fact]
+    public void PushWhileHangingThrowsTheBodyRightAndDownAndLetsGo()
+    {
+        Load("Level1");
+        Enter("Grab zone");
+        Frames(2, KeyCode.G);
+        Assert.True(Mouse().isGrab);
+        Frames(2, KeyCode.P);
+        Rigidbody body = Mouse().rigidbody;
+        Assert.True(body.velocity.x > 0 && body.velocity.y < 0);
+        Assert.False(body.isKinematic);
+        Assert.False(Mouse().isGrab);
+    }
 }

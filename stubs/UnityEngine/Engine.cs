@@ -12,6 +12,7 @@ namespace UnityEngine
         LeftArrow,
         RightArrow,
         G,
+        P,
         Escape
     }
 
