@@ -30,8 +30,7 @@ public class LeanTween : MonoBehaviour
     public static LTDescr move(GameObject gameObject, Vector3 to, float time)
     {
         Transform t = gameObject.transform;
-        Vector3 from = t.position;
-        return Add(gameObject, time, p => t.position = p < 1 ? from + (to - from) * p : to);
+        return Tween(gameObject, t.position, to, time, v => t.position = v);
     }
 
     public static LTDescr moveY(GameObject gameObject, float to, float time)
@@ -43,15 +42,13 @@ public class LeanTween : MonoBehaviour
     public static LTDescr rotate(GameObject gameObject, Vector3 to, float time)
     {
         Transform t = gameObject.transform;
-        Vector3 from = t.eulerAngles;
-        return Add(gameObject, time, p => t.eulerAngles = p < 1 ? from + (to - from) * p : to);
+        return Tween(gameObject, t.eulerAngles, to, time, v => t.eulerAngles = v);
     }
 
     public static LTDescr rotateLocal(GameObject gameObject, Vector3 to, float time)
     {
         Transform t = gameObject.transform;
-        Vector3 from = t.localEulerAngles;
-        return Add(gameObject, time, p => t.localEulerAngles = p < 1 ? from + (to - from) * p : to);
+        return Tween(gameObject, t.localEulerAngles, to, time, v => t.localEulerAngles = v);
     }
 
     public static LTDescr color(GameObject gameObject, Color to, float time)
@@ -64,6 +61,11 @@ public class LeanTween : MonoBehaviour
     public static bool isTweening(GameObject gameObject)
     {
         return sTweens.Exists(d => d.target == gameObject);
+    }
+
+    private static LTDescr Tween(GameObject gameObject, Vector3 from, Vector3 to, float time, System.Action<Vector3> set)
+    {
+        return Add(gameObject, time, p => set(p < 1 ? from + (to - from) * p : to));
     }
 
     private static LTDescr Add(GameObject target, float time, System.Action<float> apply)
