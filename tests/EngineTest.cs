@@ -16,13 +16,20 @@ public abstract class EngineTest
         Host.Reset();
     }
 
-    // The kept SoundManager, then the scene and its first frame, as the game starts it.
-    protected static void Load(string scene)
+    // The kept SoundManager, then the scene, as the game starts it.
+    protected static void Build(string scene)
     {
-        Scenes.Sounds();
+        if (!SoundManager.Get)
+            Scenes.Sounds();
         Application.LoadLevel(scene);
         Scenes.Build(scene);
-        Host.Frame(FrameTime);
+    }
+
+    // Built, and its first frame run.
+    protected static void Load(string scene)
+    {
+        Build(scene);
+        Frames(1);
     }
 
     protected static void Frames(int count, params KeyCode[] keysDown)
@@ -45,6 +52,26 @@ public abstract class EngineTest
     protected static void Enter(string name, string message = "OnTriggerEnter")
     {
         Find(name).SendMessage(message, Find("Mouse").GetComponent<Collider>());
+    }
+
+    // Whether a one-shot source of the SoundManager plays that clip.
+    protected static bool Playing(string clip)
+    {
+        return SoundManager.Get.soundSources.Exists(s => s.playingClip && s.playingClip.name == clip);
+    }
+
+    // An Action whose Effect tells that it was done; kept across loads.
+    protected static Effect Seen(out Action action)
+    {
+        GameObject go = new GameObject("Seen");
+        UnityEngine.Object.DontDestroyOnLoad(go);
+        action = go.AddComponent<Action>();
+        return go.AddComponent<Effect>();
+    }
+
+    protected static int Count(string log, string message)
+    {
+        return log.Split(message).Length - 1;
     }
 
     // What the Debug calls wrote while the action ran.
