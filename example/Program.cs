@@ -54,13 +54,14 @@ public static class Program
         {
             GameObject target = GameObject.Find(name);
             GameObject mouse = GameObject.Find("Mouse");
+            bool contact = verb == "enter" || verb == "exit";
             if (!target)
                 Console.WriteLine("No object named " + name);
-            else if (verb.StartsWith("e") && !mouse)
+            else if (contact && !mouse)
                 Console.WriteLine("No mouse in this scene");
             else
             {
-                target.SendMessage(sMessages[verb], verb.StartsWith("e") ? mouse.GetComponent<Collider>() : null);
+                target.SendMessage(sMessages[verb], contact ? mouse.GetComponent<Collider>() : null);
                 if (verb == "click" && target)
                     target.SendMessage("OnMouseUpAsButton");
                 Sync();
