@@ -88,8 +88,8 @@ public static class Scenes
         Animated(catObject, cat.idle = Clip("idle", 1), cat.shock = Clip("shock", 0.5f), cat.walk = Clip("walk", 1), cat.run = Clip("run", 1));
         cat.moveLeft = Make("Patrol left", null, -3, 0).transform;
         cat.moveRight = Make("Patrol right", null, 3, 0).transform;
-        cat.walkSpeed = 0.05f;
-        cat.runSpeed = 0.1f;
+        cat.walkSpeed = 1;
+        cat.runSpeed = 2;
         cat.shockAudio = Sound("shock");
         Trigger<CollisionDispatch>("Cat vision", cat.transform, -1, 1).target = cat.transform;
         ShockTrigger trap = Trigger<ShockTrigger>("Noise trap", null, 1, 1);

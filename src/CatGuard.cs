@@ -264,13 +264,11 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
         {
             if (guard.turnedLeft)
             {
-                // Speed is applied per frame and not scaled by dt, so the pace depends on frame
-                // rate.
-                guard.transform.Translate(new Vector3(-GetSpeed(), 0, 0));
+                guard.transform.Translate(new Vector3(-GetSpeed() * dt, 0, 0));
             }
             else
             {
-                guard.transform.Translate(new Vector3(GetSpeed(), 0, 0));
+                guard.transform.Translate(new Vector3(GetSpeed() * dt, 0, 0));
             }
         }
 

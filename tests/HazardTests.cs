@@ -82,7 +82,9 @@ public class HazardTests : EngineTest
     {
         Load("Level1");
         CatGuard cat = Find("Cat").GetComponent<CatGuard>();
-        cat.walkSpeed = 1;
+        // walk speed is per second: one frame of a quarter second
+        Assert.Equal(-0.25, cat.transform.position.x, 3);
+        cat.walkSpeed = 4;
         Frames(4);
         Assert.False(cat.turnedLeft);
         Assert.True(cat.transform.localScale.x < 0);
@@ -103,7 +105,7 @@ public class HazardTests : EngineTest
         Assert.True(cat.animation.IsPlaying("run"));
         Assert.True(cat.transform.localScale.x < 0);
         // with no run point set, it runs to the trap at x = 1
-        Frames(12);
+        Frames(4);
         Assert.True(cat.animation.IsPlaying("idle"));
         Assert.Equal(1, cat.transform.position.x, 0);
     }
