@@ -110,6 +110,10 @@ public class PlayerControl : MonoBehaviour {
 				}}
 			
 			}
+		else{
+			// Presses made while hanging are dropped, not kept for the release.
+			clickedLeft = clickedRight = clickedUp = clickedDown = false;
+		}
 		if(clickGrab){
 			clickGrab = false;
 			if(couldGrab){

@@ -79,6 +79,9 @@ public class MouseTests : EngineTest
         Frames(2, KeyCode.G);
         Frames(3, KeyCode.UpArrow);
         Assert.Equal("Segment2", p.selectedSegment.name);
+        // and the press is not kept for the release
+        Frames(3, KeyCode.G);
+        Assert.Equal("Segment2", p.selectedSegment.name);
     }
 
     [Fact]
