@@ -30,6 +30,13 @@ public class SoundManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        // A manager kept from an earlier load stays the only one.
+        if (_soundManager)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         //setup static accessor
         _soundManager = this;
 
