@@ -91,8 +91,7 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
             //check if destination reached by distance
             if (movingTo == moveLeft)
             {
-                Vector3 pos = transform.position; 
-                if (pos.x < moveLeft.position.x)
+                if (transform.position.x < moveLeft.position.x)
                 {
                     mState.HandleEvent(StateEvent.EndPointReached);
                     return;
@@ -101,8 +100,7 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
 
             if (movingTo == moveRight)
             {
-                Vector3 pos = transform.position; 
-                if (pos.x > moveRight.position.x)
+                if (transform.position.x > moveRight.position.x)
                 {
                     mState.HandleEvent(StateEvent.EndPointReached);
                     return;
@@ -113,16 +111,14 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
             // whether the guard has passed movingTo in its facing direction.
             if (turnedLeft)
             {
-                Vector3 pos = transform.position; 
-                if (pos.x < movingTo.position.x)
+                if (transform.position.x < movingTo.position.x)
                 {
                     mState.HandleEvent(StateEvent.EndPointReached);
                 }
             }
             else
             {
-                Vector3 pos = transform.position; 
-                if (pos.x > movingTo.position.x)
+                if (transform.position.x > movingTo.position.x)
                 {
                     mState.HandleEvent(StateEvent.EndPointReached);
                 }
@@ -197,11 +193,11 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
         //movement methods as mirroring etc.
         public void TurnLeft()
         {
-            Vector3 scach = guard.transform.localScale; 
-            if (scach.x < 0)
+            Vector3 scale = guard.transform.localScale; 
+            if (scale.x < 0)
             {
-                scach.x = -scach.x;
-                guard.transform.localScale = scach;
+                scale.x = -scale.x;
+                guard.transform.localScale = scale;
             }
 
             guard.turnedLeft = true;
@@ -210,11 +206,11 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
 
         public void TurnRight()
         {
-            Vector3 scach = guard.transform.localScale; 
-            if (scach.x > 0)
+            Vector3 scale = guard.transform.localScale; 
+            if (scale.x > 0)
             {
-                scach.x = -scach.x;
-                guard.transform.localScale = scach;
+                scale.x = -scale.x;
+                guard.transform.localScale = scale;
             }
             guard.turnedLeft = false;
             guard.movingTo = guard.moveRight;
@@ -343,7 +339,7 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
         public override void EnterState(State prevState)
         {
             //fast mirroring
-            Transform scache = guard.movingTo;
+            Transform runTarget = guard.movingTo;
             if (guard.movingTo.position.x < guard.transform.position.x)
             {
                 TurnLeft();
@@ -353,7 +349,7 @@ public class CatGuard : MonoBehaviour, ICallOnCollide
                 TurnRight();
             }
 
-            guard.movingTo = scache;
+            guard.movingTo = runTarget;
 
 
             guard.GetComponent<Animation>().Play(guard.run.name);
