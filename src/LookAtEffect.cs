@@ -22,9 +22,9 @@ public class LookAtEffect : Effect
         Vector3 lookAtDir = lookTo.position - target.position;
         // Angle in degrees of the vector from target to lookTo in the XY plane. For (0,1) it is
         // 90.
-        float tmp = Mathf.Atan2(lookAtDir.y, lookAtDir.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(lookAtDir.y, lookAtDir.x) * Mathf.Rad2Deg;
 
-        Vector3 goTo = new Vector3(0, 0, tmp);
+        Vector3 goTo = new Vector3(0, 0, angle);
 
         // Rotates about Z only, which suits side-view objects.
         mTween = LeanTween.rotate(target.gameObject, goTo, time);

@@ -111,9 +111,9 @@ public class SecurityCamera : MonoBehaviour, Melvonia.ICallOnCollide
         if (right)
             dir = -dir;
         //2d
-        float tmp = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 
-        Vector3 goTo = new Vector3(0, 0, tmp);
+        Vector3 goTo = new Vector3(0, 0, angle);
 
         // The hold countdown starts only after unblock, once the rotation has finished.
         LeanTween.rotate(movingPartPivot.gameObject, goTo, tweenTime)
