@@ -41,7 +41,6 @@ public class ShockTrigger : Tracker
 
     private void OnTriggerEnter(Collider otherCollider)
     {
-        GameObject go = otherCollider.gameObject;
         // Only the Player tag counts on enter. triggerTags is used only on exit.
         if (otherCollider.tag=="Player")
         {
