@@ -9,7 +9,7 @@ public class PCControl : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// Only sets flags; PlayerControl presumably consumes them. Each key fires once per press,
+		// Only sets flags, which PlayerControl consumes in FixedUpdate. Each key fires once per press,
 		// not while held, and several may be set together.
 		if (Input.GetKeyDown(KeyCode.UpArrow)){
 			GetComponent<PlayerControl>().clickedUp = true;
